@@ -38,10 +38,13 @@ namespace System.Windows
         public Visibility Visibility { get; set; }
     }
 
+    [RuntimeNameProperty("Name")]
     public class FrameworkElement : UIElement
     {
         object dataContext;
         internal readonly List<Data.BindingExpression> Bindings = new List<Data.BindingExpression>();
+
+        public string Name { get; set; }
 
         public FrameworkElement Parent { get; internal set; }
 
