@@ -127,10 +127,12 @@ namespace PhoneHost
         void Tap(string nameOrText)
         {
             var items = Page.ApplicationBar.Buttons.Cast<ApplicationBarMenuItem>().Concat(Page.ApplicationBar.MenuItems.Cast<ApplicationBarMenuItem>());
-            object control = Page.FindName(nameOrText)
-                ?? Elements(Page).OfType<Button>().FirstOrDefault(b => (b.Content as string ?? string.Empty).StartsWith(nameOrText, StringComparison.OrdinalIgnoreCase))
+            var buttons = Elements(Page).OfType<Button>().ToList();
+            object named = Page.FindName(nameOrText);
+            object control = (named is ApplicationBarMenuItem || buttons.Contains(named) ? named : null)
+                ?? buttons.FirstOrDefault(b => (b.Content as string ?? string.Empty).StartsWith(nameOrText, StringComparison.OrdinalIgnoreCase))
                 ?? (object)items.FirstOrDefault(i => i.Text.StartsWith(nameOrText, StringComparison.OrdinalIgnoreCase));
-            if (control is Button button && Elements(Page).Contains(button))
+            if (control is Button button)
             {
                 button.PerformClick();
             }

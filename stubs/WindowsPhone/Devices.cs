@@ -105,7 +105,7 @@ namespace System.Device.Location
 
     /// <summary>
     /// On Start, reports each position of its accuracy in location.txt ("default|high latitude longitude"),
-    /// one PositionChanged each, from a worker thread, until Stop.
+    /// one PositionChanged each, a tenth of a second apart, from a worker thread, until Stop.
     /// </summary>
     public class GeoCoordinateWatcher
     {
@@ -142,8 +142,12 @@ namespace System.Device.Location
                 .ToList();
             ThreadPool.QueueUserWorkItem(_ =>
             {
-                foreach (var position in positions)
+                for (int i = 0; i < positions.Count; i++)
                 {
+                    if (i > 0)
+                    {
+                        Thread.Sleep(100);
+                    }
                     lock (sync)
                     {
                         if (!started || run != thisRun)
@@ -151,7 +155,7 @@ namespace System.Device.Location
                             return;
                         }
                     }
-                    PositionChanged?.Invoke(this, new GeoPositionChangedEventArgs<GeoCoordinate>(new GeoPosition<GeoCoordinate>(DateTimeOffset.Now, position)));
+                    PositionChanged?.Invoke(this, new GeoPositionChangedEventArgs<GeoCoordinate>(new GeoPosition<GeoCoordinate>(DateTimeOffset.Now, positions[i])));
                 }
             });
         }
