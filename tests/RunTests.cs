@@ -2,6 +2,7 @@ using System;
 using System.Device.Location;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Windows;
 using System.Windows.Media;
 using System.Windows.Shapes;
@@ -18,7 +19,7 @@ namespace LocationUIF.Tests
         public RunTests()
         {
             string accessPoints = Path.Combine(Feeds, "known.txt");
-            File.WriteAllLines(accessPoints, new[] { "00:11:22:33:44:01,47.642,-122.141", "00:11:22:33:44:02,47.6424,-122.1402" });
+            File.WriteAllLines(accessPoints, new[] { "00:11:22:33:44:01,47.642,-122.141", "00:11:22:33:44:02,47.6424,-122.1402", "00:11:22:33:44:03,47.65,-122.15", "00:11:22:33:44:04,47.65,-122.15" });
             server = new InferenceServer(FreePort(), accessPoints);
             Feed("location.txt", "default 47.6415 -122.1409", "default 47.6419 -122.1407", "high 47.64215 -122.14045", "high 47.6422 -122.1404");
         }
@@ -81,6 +82,18 @@ namespace LocationUIF.Tests
                 user.GetDistanceTo(Dot(Colors.Red)), user.GetDistanceTo(Dot(Colors.Black)), user.GetDistanceTo(Dot(Colors.Blue))), Vm.ProgressText);
             Do("tap send", "tap submit");
             Assert.Contains("User/GPS offset: " + user.GetDistanceTo(Dot(Colors.Blue)) + " meters", Output);
+        }
+
+        [Fact]
+        public void ASecondRunSendsOnlyItsOwnScanAndReportsItsOffsetsOnce()
+        {
+            StartWithUri(server.Uri, "001122334401", "001122334402");
+            Run();
+            Feed("wifi.txt", "001122334403", "001122334404");
+            Run();
+            Assert.Equal(new GeoCoordinate(47.65, -122.15), Dot(Colors.Red));
+            Do("tap send", "tap submit");
+            Assert.Single(Regex.Matches(Output, "GPS/OrionV21 offset: "));
         }
 
         [Theory]

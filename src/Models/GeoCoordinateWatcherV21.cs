@@ -49,6 +49,7 @@ namespace LocationUIF.Models
         public void Start(string url)
         {
             serviceUrl = url;
+            InferenceReset();
             wifiScanner.BeginScan();
         }
         public void Stop()
@@ -58,6 +59,7 @@ namespace LocationUIF.Models
 
         private void InferenceReset()
         {
+            accessPoints.Clear();
         }
 
         public void SubmitV21InferenceRequest()

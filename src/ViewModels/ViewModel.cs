@@ -434,7 +434,7 @@ namespace LocationUIF.ViewModels
             gps.Stop();
             if (orionV21 != null)
             {
-                orionV21.Stop();
+                StopV21Service(orionV21, OnOrionV21PositionChanged);
             }
             LocationUif.DebugInfo = string.Empty;
         }
