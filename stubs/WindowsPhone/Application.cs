@@ -118,7 +118,7 @@ namespace System.Windows
         }
     }
 
-    public enum MessageBoxButton { OK, OKCancel }
+    public enum MessageBoxButton { OK }
 
     public enum MessageBoxResult { None, OK, Cancel }
 

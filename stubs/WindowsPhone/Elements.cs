@@ -176,7 +176,6 @@ namespace System.Windows.Controls
 
         public double Value { get; set; }
 
-        public double Maximum { get; set; } = 1;
     }
 }
 
