@@ -7,7 +7,6 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text;
-using System.Threading;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
@@ -195,9 +194,9 @@ namespace PhoneHost
                     }
                 }
             }
-            var bar2 = Page.ApplicationBar;
-            screen.AppendLine("app bar: " + string.Join(" | ", bar2.Buttons.Cast<ApplicationBarMenuItem>().Select(b => b.Text)));
-            foreach (ApplicationBarMenuItem item in bar2.MenuItems)
+            var appBar = Page.ApplicationBar;
+            screen.AppendLine("app bar: " + string.Join(" | ", appBar.Buttons.Cast<ApplicationBarMenuItem>().Select(b => b.Text)));
+            foreach (ApplicationBarMenuItem item in appBar.MenuItems)
             {
                 screen.AppendLine("  menu: " + item.Text);
             }
