@@ -25,8 +25,6 @@ namespace LocationUIF.InferenceServiceV21 {
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://inference.location.live.com")]
     public class Mrl7 : MulticellNeighbor {
-        
-
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.0.30319.233")]

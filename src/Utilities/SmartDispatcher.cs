@@ -2,8 +2,6 @@
  * Runs actions on the UI thread from any thread: at once when the caller is already on it, otherwise
  * queued on the UI dispatcher.
  */
-using System;
-
 namespace System.Windows.Threading
 {
     public static class SmartDispatcher
@@ -15,10 +13,6 @@ namespace System.Windows.Threading
         /// </summary>
         public static void Initialize(Dispatcher dispatcher)
         {
-            if (dispatcher == null)
-            {
-                throw new ArgumentNullException("dispatcher");
-            }
             instance = dispatcher;
         }
 
