@@ -51,9 +51,8 @@ namespace System.Windows
         /// </summary>
         public static void LoadComponent(object component, Uri resourceLocator)
         {
-            string[] parts = resourceLocator.OriginalString.TrimStart('/').Split(new[] { ";component/" }, StringSplitOptions.None);
-            Assembly assembly = Assembly.Load(parts[0]);
-            using (Stream xaml = GetResourceStream(assembly, parts[1]))
+            Assembly assembly;
+            using (Stream xaml = OpenResource(resourceLocator, out assembly))
             {
                 var context = new XamlSchemaContext(new[] { typeof(Application).Assembly, assembly, typeof(object).Assembly });
                 var reader = new XamlXmlReader(xaml, context, new XamlXmlReaderSettings { LocalAssembly = assembly });
@@ -63,8 +62,19 @@ namespace System.Windows
             }
         }
 
-        internal static Stream GetResourceStream(Assembly assembly, string name)
+        /// <summary>
+        /// The resource at "/Assembly;component/Name", or at "/Name" in the app's own assembly.
+        /// </summary>
+        internal static Stream OpenResource(Uri uri, out Assembly assembly)
         {
+            string name = uri.OriginalString.TrimStart('/');
+            assembly = Current.GetType().Assembly;
+            int component = name.IndexOf(";component/", StringComparison.Ordinal);
+            if (component >= 0)
+            {
+                assembly = Assembly.Load(name.Substring(0, component));
+                name = name.Substring(component + ";component/".Length);
+            }
             Stream stream = assembly.GetManifestResourceStream(name);
             if (stream == null)
             {

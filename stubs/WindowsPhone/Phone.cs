@@ -67,16 +67,9 @@ namespace Microsoft.Phone.Controls
             PhoneApplicationPage page;
             try
             {
-                Assembly assembly = Application.Current.GetType().Assembly;
-                string name = source.OriginalString.TrimStart('/');
-                int component = name.IndexOf(";component/", StringComparison.Ordinal);
-                if (component >= 0)
-                {
-                    assembly = Assembly.Load(name.Substring(0, component));
-                    name = name.Substring(component + ";component/".Length);
-                }
+                Assembly assembly;
                 string className;
-                using (var xaml = Application.GetResourceStream(assembly, name))
+                using (var xaml = Application.OpenResource(source, out assembly))
                 {
                     className = (string)XDocument.Load(xaml).Root.Attribute(XName.Get("Class", "http://schemas.microsoft.com/winfx/2006/xaml"));
                 }
