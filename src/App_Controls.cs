@@ -155,11 +155,14 @@ namespace LocationUIF
             DataContext = vm;
             UpdateMenuItems();
 
-            vm.MapSetView += new EventHandler<LocationUIF.Utilities.MapSetViewEventArgs>(vm_MapSetView);
-            vm.PropertyChanged += new System.ComponentModel.PropertyChangedEventHandler(vm_PropertyChanged);
-            this.map.Hold += new EventHandler<System.Windows.Input.GestureEventArgs>(map_Hold);
-            uifLayer = new MapLayer();
-            this.map.Layers.Add(uifLayer);
+            if (uifLayer == null)
+            {
+                vm.MapSetView += new EventHandler<LocationUIF.Utilities.MapSetViewEventArgs>(vm_MapSetView);
+                vm.PropertyChanged += new System.ComponentModel.PropertyChangedEventHandler(vm_PropertyChanged);
+                this.map.Hold += new EventHandler<System.Windows.Input.GestureEventArgs>(map_Hold);
+                uifLayer = new MapLayer();
+                this.map.Layers.Add(uifLayer);
+            }
 
             System.Windows.Threading.SmartDispatcher.Initialize();
         }
@@ -489,8 +492,9 @@ namespace LocationUIF
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void NativeCreateWifiScanner()
         {
-            this._syncWifiScanner = new WifiScanner();
-            this._syncWifiScanner.Initialize();
+            var scanner = new WifiScanner();
+            scanner.Initialize();
+            this._syncWifiScanner = scanner;
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -525,9 +529,9 @@ namespace LocationUIF
 
         public void BeginScan()
         {
-            if (this.SyncWifiScanner != null)
+            try
             {
-                try
+                if (this.SyncWifiScanner != null)
                 {
                     NativeBeginScan();
                     ThreadPool.QueueUserWorkItem((t) =>
@@ -535,10 +539,10 @@ namespace LocationUIF
                         WaitForScanUpdate();
                     });
                 }
-                catch (Exception ex)
-                {
-                    RaiseScanCompletedEvent(new WifiScanException("BeginScan failed.", ex), null);
-                }
+            }
+            catch (Exception ex)
+            {
+                RaiseScanCompletedEvent(new WifiScanException("BeginScan failed.", ex), null);
             }
         }
 

@@ -96,8 +96,18 @@ namespace LocationUIF.Tests
             Assert.Single(Regex.Matches(Output, "GPS/OrionV21 offset: "));
         }
 
+        [Fact]
+        public void WifiOffIsReportedAndTheNextStartScansAgain()
+        {
+            StartWithUri(server.Uri, "off");
+            Do("tap start");
+            WaitFor(() => Vm.ProgressText == "Wifi is not turned on.");
+            Feed("wifi.txt", "001122334401", "001122334402");
+            Run();
+            Assert.Equal(47.6422, Dot(Colors.Red).Latitude, 9);
+        }
+
         [Theory]
-        [InlineData("off", "service", "Wifi is not turned on.")]
         [InlineData("fail 0x80004005", "service", "Wifi scan failed. HResult=0x80004005")]
         [InlineData("001122334401", "service", "Less than 2 visible access points.")]
         [InlineData("aaaaaaaaaaaa,bbbbbbbbbbbb", "service", "Orion V21 inference service returns no result.")]

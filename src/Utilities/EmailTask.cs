@@ -6,6 +6,7 @@
  * filled in.
  */
 using System;
+using System.Security;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Ink;
@@ -72,7 +73,7 @@ namespace LocationUIF.Utilities
                             locationUif.GpsLocationFix != null ? LocationDetails(locationUif.GpsLocationFix) : "",
                             locationUif.UserLocationFix != null ? LocationDetails(locationUif.UserLocationFix) : "",
                             LocationDebug(locationUif),
-                            userFeedback
+                            SecurityElement.Escape(userFeedback)
                             );
             return message;
         }
@@ -84,7 +85,7 @@ namespace LocationUIF.Utilities
         string LocationDebug(LocationUifModel locationUif)
         {
 
-            return Environment.NewLine + (locationUif.DebugInfo != null ? locationUif.DebugInfo : "");
+            return Environment.NewLine + (locationUif.DebugInfo != null ? SecurityElement.Escape(locationUif.DebugInfo) : "");
         }
 
         /// <summary>

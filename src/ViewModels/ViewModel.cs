@@ -125,7 +125,7 @@ namespace LocationUIF.ViewModels
                 if (locationUif != value)
                 {
                     locationUif = value;
-                    RaisePropertyChanged("LocaitonUif");
+                    RaisePropertyChanged("LocationUif");
                 }
             }
         }
@@ -627,7 +627,7 @@ namespace LocationUIF.ViewModels
             ProgressValue = 0;
             ProgressVisible = true;
 
-            locationFixDone = true;
+            LocationFixDone = true;
         }
 
         /// <summary>

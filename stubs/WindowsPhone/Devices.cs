@@ -203,8 +203,9 @@ namespace NativeLocationUIF
     }
 
     /// <summary>
-    /// Scans the phone's Wi-Fi feed, wifi.txt: one BSSID a line, or "off" (the radio is off: the scan fails
-    /// with HResult 0x8007139F), or "fail 0x........" (the scan fails with that HResult).
+    /// Scans the phone's Wi-Fi feed, wifi.txt: one BSSID a line, or "off" (the radio is off: initializing the
+    /// scanner and the scan fail with HResult 0x8007139F), or "fail 0x........" (the scan fails with that
+    /// HResult).
     /// </summary>
     public sealed class WifiScanner
     {
@@ -214,6 +215,7 @@ namespace NativeLocationUIF
 
         public void Initialize()
         {
+            ThrowOnFailure(PhoneFolders.ReadFeed("wifi.txt"), "off");
             initialized = true;
         }
 
@@ -224,13 +226,18 @@ namespace NativeLocationUIF
                 throw new InvalidOperationException("The scanner is not initialized.");
             }
             var lines = PhoneFolders.ReadFeed("wifi.txt");
-            var failure = lines.Select(l => l.Split((char[])null, StringSplitOptions.RemoveEmptyEntries)).FirstOrDefault(f => f[0] == "off" || f[0] == "fail");
+            ThrowOnFailure(lines, "off", "fail");
+            found = lines.Select(l => new WifiAccessPoint(l)).ToList();
+        }
+
+        static void ThrowOnFailure(IEnumerable<string> lines, params string[] kinds)
+        {
+            var failure = lines.Select(l => l.Split((char[])null, StringSplitOptions.RemoveEmptyEntries)).FirstOrDefault(f => kinds.Contains(f[0]));
             if (failure != null)
             {
                 int hresult = failure[0] == "off" ? WifiRadioOff : unchecked((int)Convert.ToUInt32(failure[1], 16));
                 throw new COMException("Wi-Fi scan failed.", hresult);
             }
-            found = lines.Select(l => new WifiAccessPoint(l)).ToList();
         }
 
         public void WaitForScanComplete()
