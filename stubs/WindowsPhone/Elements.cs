@@ -175,7 +175,6 @@ namespace System.Windows.Controls
         public bool IsIndeterminate { get; set; }
 
         public double Value { get; set; }
-
     }
 }
 
