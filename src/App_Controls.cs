@@ -179,7 +179,7 @@ namespace LocationUIF
                 {
                     if (e == null)
                     {
-                        this.map.SetView(vm.MapCenter, (double)vm.MapZoomLevel, MapAnimationKind.Parabolic);
+                        this.map.SetView(vm.MapCenter, vm.MapZoomLevel, MapAnimationKind.Parabolic);
                         return;
                     }
                     this.map.SetView(LocationRectangle.CreateBoundingRectangle(e.locationFix), MapAnimationKind.Parabolic);
@@ -332,7 +332,7 @@ namespace LocationUIF
             // verify the uri
             try
             {
-                Uri uri = new Uri(inferenceUri.Text);
+                new Uri(inferenceUri.Text);
                 vm.LocationUif.CustomUri = inferenceUri.Text;
                 CustomEnvironmentPanel.Visibility = System.Windows.Visibility.Collapsed;
                 UpdateMenuItems();
@@ -386,9 +386,8 @@ namespace LocationUIF
         {
             MapOverlay overlay = new MapOverlay();
             Ellipse el = new Ellipse();
-            SolidColorBrush b = new SolidColorBrush(color);
 
-            el.Fill = b;
+            el.Fill = new SolidColorBrush(color);
             overlay.Content = el;
             el.Width = size;
             el.Height = size;

@@ -91,7 +91,7 @@ namespace LocationUIF.Models
             var fingerprint = GetV21BeaconFingerprint();
 
             BasicHttpSecurityMode securityMode = serviceUrl.StartsWith("https") ? BasicHttpSecurityMode.Transport : BasicHttpSecurityMode.None;
-            var binding = new BasicHttpBinding(securityMode) { MaxBufferSize = int.MaxValue, MaxReceivedMessageSize = 2147483647 };
+            var binding = new BasicHttpBinding(securityMode) { MaxBufferSize = int.MaxValue, MaxReceivedMessageSize = int.MaxValue };
             binding.OpenTimeout = new TimeSpan(0, 0, 30);
             binding.SendTimeout = new TimeSpan(0, 0, 30);
             binding.ReceiveTimeout = new TimeSpan(0, 0, 30);

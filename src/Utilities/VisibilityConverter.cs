@@ -13,14 +13,12 @@ namespace LocationUIF.Utilities
         public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
             // The value must be a bool; a null or another type throws on the cast.
-            bool result = (bool)value;
-            return result ? Visibility.Visible : Visibility.Collapsed;
+            return (bool)value ? Visibility.Visible : Visibility.Collapsed;
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
-            Visibility visibility = (Visibility)value;
-            return visibility == Visibility.Visible;
+            return (Visibility)value == Visibility.Visible;
         }
     }
 }

@@ -563,7 +563,7 @@ namespace LocationUIF.ViewModels
             ProgressIndeterminate = false;
             // Computed before LocationFixSkip increments the counter, so with a startup count of 3
             // the bar shows 0, 1/3 and 2/3 over the three events.
-            ProgressValue = (double)locationFixStartUpCount / (double)orionFixStartUpCount;
+            ProgressValue = (double)locationFixStartUpCount / orionFixStartUpCount;
             if (!LocationFixSkip(orionFixStartUpCount)) return;
 
             // Unsubscribes and stops at once so later events from this watcher cannot overwrite
@@ -595,7 +595,7 @@ namespace LocationUIF.ViewModels
         void OnGpsPositionChanged(object sender, GeoPositionChangedEventArgs<GeoCoordinate> e)
         {
             ProgressIndeterminate = false;
-            ProgressValue = (double)locationFixStartUpCount / (double)gpsFixStartUpCount;
+            ProgressValue = (double)locationFixStartUpCount / gpsFixStartUpCount;
             if (!LocationFixSkip(gpsFixStartUpCount)) return;
 
             StopService(gps, OnGpsPositionChanged);
